@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Web;
+using System.Web.Security;
+
+namespace Garrivo.Application.Common.Extensions
+{
+    public static class CommonExtensions
+    {
+        public static string ToSqlDateFormat(this DateTime dateTime)
+        {
+            dateTime = DateTime.Now;
+            string strDtm = dateTime.ToString("yyyy-MM-dd HH:mm:ss.fff");
+            return strDtm;
+        }
+
+        public static string ToHash(this string password)
+        {
+            var hashedPassword = FormsAuthentication.HashPasswordForStoringInConfigFile(password,
+                   "sha1");
+            return hashedPassword;
+        }
+
+        public static IEnumerable<object> GetEnumStates(this Type enumType)
+        {
+            if (!enumType.IsEnum)
+                throw new System.ComponentModel.InvalidEnumArgumentException(
+                    "Passed argument type is not System.Enum");
+
+            var names = Enum.GetNames(enumType);
+            var info = Enum.GetValues(enumType);
+
+            return names.Select(name => new
+            {
+                Name = name
+                ,
+                ID = Enum.Parse(enumType, name)
+
+            }).Cast<object>();
+        }
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace Garrivo.Application.Common.Filters
+{
+    public class VehicleFilter : SearchFilter
+    {
+        public int? FranchiseeId { get; set; }
+    }
+}
