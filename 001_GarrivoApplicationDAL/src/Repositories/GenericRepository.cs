@@ -102,6 +102,16 @@ namespace Garrivo.Application.DAL.Repositories
             return AllEntities;
         }
 
+        public IQueryable<TEntity> Sort(Expression<Func<TEntity, bool>> predicate, string sortDirection)
+        {
+            return sortDirection == "desc" ? GetAll().OrderByDescending(predicate) : GetAll().OrderBy(predicate);
+        }
+
+        public void DeleteRange(ICollection<TEntity> entities)
+        {
+            DbSet.RemoveRange(entities);
+        }
+
         public TEntity GetById(object id)
         {
             return DbSet.Find(id);

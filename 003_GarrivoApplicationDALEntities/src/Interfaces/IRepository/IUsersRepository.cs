@@ -1,0 +1,7 @@
+using Garrivo.Application.Common.Filters;
+using Garrivo.Application.DAL.Entities.Entities;
+
+namespace Garrivo.Application.DAL.Entities.Interfaces.IRepository {
+    public interface IUsersRepository : IGenericRepository<User>, IFilterable<User, UsersFilter> {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Garrivo.Application.WebApi
+{
+	public interface IServer
+	{
+		void Start();
+	}
+}
