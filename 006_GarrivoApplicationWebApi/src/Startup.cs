@@ -7,6 +7,7 @@ using Autofac.Integration.WebApi;
 using Garrivo.Application.Common;
 using Garrivo.Application.WebApi.Helpers;
 using Garrivo.Application.WebApi.Infrastructure;
+using Garrivo.Application.WebApi.Infrastructure.Formatters;
 using Microsoft.Owin.FileSystems;
 using Microsoft.Owin.StaticFiles;
 using Newtonsoft.Json.Serialization;
@@ -94,6 +95,7 @@ namespace Garrivo.Application.WebApi
 			configuration.Formatters.Remove(configuration.Formatters.XmlFormatter);
 			var jsonFormatter = new System.Net.Http.Formatting.JsonMediaTypeFormatter();
 			configuration.Formatters.Add(jsonFormatter);
+			configuration.Formatters.Add(new CsvFormatter());
 
 			//so that properties on client side start from lowercase char
 			configuration.Formatters.JsonFormatter.SerializerSettings.ContractResolver = new CamelCasePropertyNamesContractResolver();

@@ -11,7 +11,6 @@ namespace Garrivo.Application.Common.Extensions
     {
         public static string ToSqlDateFormat(this DateTime dateTime)
         {
-            dateTime = DateTime.Now;
             string strDtm = dateTime.ToString("yyyy-MM-dd HH:mm:ss.fff");
             return strDtm;
         }

@@ -45,7 +45,7 @@ namespace Garrivo.Application.WebApi.Contollers
 		[Route("api/Items/UpdateItem/{id}")]
 		public void UpdateItem([FromUri] long id, [FromBody] ItemViewModel model)
 		{
-			this._productsService.UpdateProduct(model, (long)(int)model.Id);
+			this._productsService.UpdateProduct(model, id);
 
 			_garriVoContext.SaveChanges();
 		}

@@ -7,6 +7,7 @@ using Garrivo.Application.Common.Extensions;
 using Garrivo.Application.Common.Filters;
 using Garrivo.Application.Common.viewModels;
 using Garrivo.Application.DAL.Entities.Interfaces.IContext;
+using Garrivo.Application.WebApi.Helpers.ResponseMessageBuilder;
 using Microsoft.Owin;
 using Newtonsoft.Json;
 
@@ -82,7 +83,7 @@ namespace Garrivo.Application.WebApi.Contollers
 			var result = this._usersService.GetAllUsers(filter);
 			var csvData = CsvExportHelper.GetCsvBytes(result);
 
-			return new HttpResponseMessage();
+			return new HttpResponseMessage().AddCsvAttachment(csvData);
 		}
 	}
 }

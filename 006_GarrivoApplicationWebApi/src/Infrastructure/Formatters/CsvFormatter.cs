@@ -41,7 +41,7 @@ namespace Garrivo.Application.WebApi.Infrastructure.Formatters
 			{
 				var streamData = CsvExportHelper.GetCsvBytes((System.Collections.IEnumerable)value);
 
-				writer.Write(streamData);
+				writer.Write(new StreamReader(streamData).ReadToEnd());
 			}
 		}
 	}
