@@ -97,30 +97,30 @@ static void last_rows_affected(sqlite3_context *context, int argc, sqlite3_value
     sqlite3_result_int(context, sqlite3_changes(sqlite3_context_db_handle(context)));
 }
 
-/* charindex(needle, haystack): the 1-based character position of needle, or 0. */
+/* charindex(needle, haystack): the 1-based character position of needle, or 0; like SQL Server's
+   default collation it ignores the case of ASCII letters. */
 static void charindex(sqlite3_context *context, int argc, sqlite3_value **argv)
 {
     const char *needle = (const char *)sqlite3_value_text(argv[0]);
     const char *haystack = (const char *)sqlite3_value_text(argv[1]);
-    const char *found, *p;
-    int position = 1;
+    int needle_len, position = 1;
 
     if (!needle || !haystack)
     {
         sqlite3_result_null(context);
         return;
     }
-    found = strstr(haystack, needle);
-    if (!found)
+    needle_len = (int)strlen(needle);
+    for (; *haystack; haystack++)
     {
-        sqlite3_result_int(context, 0);
-        return;
+        if (sqlite3_strnicmp(haystack, needle, needle_len) == 0)
+        {
+            sqlite3_result_int(context, position);
+            return;
+        }
+        if ((*haystack & 0xC0) != 0x80) position++;
     }
-    for (p = haystack; p < found; p++)
-    {
-        if ((*p & 0xC0) != 0x80) position++;
-    }
-    sqlite3_result_int(context, position);
+    sqlite3_result_int(context, needle_len == 0 ? 1 : 0);
 }
 
 static int open_done(sqlite3 *db, int rc)
