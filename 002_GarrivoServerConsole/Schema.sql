@@ -84,9 +84,8 @@ CREATE TABLE "Item" (
 CREATE TABLE "ItemsSet" (
     "Id" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ItemID" int,
-    "OrderListID" integer NOT NULL,
-    "OrderList_Id" int,
-    FOREIGN KEY ("OrderList_Id") REFERENCES "OrderList" ("Id"),
+    "OrderListID" int NOT NULL,
+    FOREIGN KEY ("OrderListID") REFERENCES "OrderList" ("Id") ON DELETE CASCADE,
     FOREIGN KEY ("ItemID") REFERENCES "Item" ("Id") ON DELETE CASCADE
 );
 
@@ -96,10 +95,9 @@ CREATE TABLE "OrderList" (
     "Price" decimal NOT NULL,
     "Tax1" decimal,
     "Tax2" decimal,
-    "OrderID" integer NOT NULL,
+    "OrderID" int NOT NULL,
     "OriginalPrice" decimal NOT NULL,
-    "Order_Id" int,
-    FOREIGN KEY ("Order_Id") REFERENCES "Order" ("Id")
+    FOREIGN KEY ("OrderID") REFERENCES "Order" ("Id") ON DELETE CASCADE
 );
 
 CREATE TABLE "Order" (
@@ -123,12 +121,11 @@ CREATE TABLE "Order" (
     "Tax1" decimal,
     "Tax2" decimal,
     "PaymentByCredit" decimal NOT NULL,
-    "SessionID" integer NOT NULL,
+    "SessionID" int NOT NULL,
     "Balance" decimal NOT NULL,
     "Number" integer NOT NULL,
-    "Session_Id" int,
     FOREIGN KEY ("CustomerID") REFERENCES "Customers" ("Id") ON DELETE CASCADE,
-    FOREIGN KEY ("Session_Id") REFERENCES "Session" ("Id")
+    FOREIGN KEY ("SessionID") REFERENCES "Session" ("Id") ON DELETE CASCADE
 );
 
 CREATE TABLE "Customers" (

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Net;
 using Xunit;
 
@@ -13,6 +14,17 @@ namespace Garrivo.Tests
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             Assert.Equal("text/html", response.Content.Headers.ContentType.MediaType);
             Assert.Contains("<title>Garrivo</title>", response.Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void FilesOfTheWorkingFolderOutsideTheClientAreNotServed()
+        {
+            File.WriteAllText("working-folder.txt", "not for clients");
+
+            var response = SignedIn(null, null).GetAsync("working-folder.txt").Result;
+            File.Delete("working-folder.txt");
+
+            Assert.Equal(HttpStatusCode.NotFound, response.StatusCode);
         }
 
         [Theory]

@@ -83,6 +83,19 @@ namespace Garrivo.Tests
         }
 
         [Fact]
+        public void UpdateUserWithTheUserAsListedKeepsItsPassword()
+        {
+            Send(HttpMethod.Post, "api/Users/AddUser", new { firstName = "Fay", lastName = "Old", emailAddress = "fay@example.com", password = "pw3", userType = 4 });
+            var listed = (JObject)Get("api/Users/GetUsers?searchContent=Fay")["items"].Single();
+            listed["lastName"] = "Renamed";
+
+            Send(HttpMethod.Put, "api/Users/UpdateUser/" + listed["id"], listed);
+
+            Assert.Equal("Renamed", (string)Get("api/Users/GetUsers?searchContent=Fay")["items"].Single()["lastName"]);
+            Assert.Equal(HttpStatusCode.OK, SignedIn("fay@example.com", "pw3").GetAsync("api/Users/GetUserTypes").Result.StatusCode);
+        }
+
+        [Fact]
         public void DeleteUserRemovesIt()
         {
             var id = Seed(NewUser("Gus", "Gone")).Id;

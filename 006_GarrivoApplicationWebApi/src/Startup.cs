@@ -58,6 +58,7 @@ namespace Garrivo.Application.WebApi
 			//setup serving static files(so that css and js from different folders are successfully loaded)
 			app.UseStaticFiles(new StaticFileOptions
 			{
+				FileSystem = new PhysicalFileSystem(Constants.ClientFolder),
 				ContentTypeProvider = new JsonContentTypeProvider()
 			});
 

@@ -10,10 +10,7 @@ namespace Garrivo.Application.DAL.Entities.Entities
     public class ItemsSet : BaseEntity
     {
         public int? ItemID { get; set; }
-        /// <summary>
-        /// OrderListID is long while OrderList.Id is int from BaseEntity; the key types differ.
-        /// </summary>
-        public long OrderListID { get; set; }
+        public int OrderListID { get; set; }
 
         public virtual Item Item { get; set; }
         public virtual OrderList OrderList { get; set; }

@@ -44,10 +44,7 @@ namespace Garrivo.Application.DAL.Entities.Entities
         public decimal? Tax1 { get; set; }
         public decimal? Tax2 { get; set; }
         public decimal PaymentByCredit { get; set; }
-        /// <summary>
-        /// SessionID is long while Session.Id is int from BaseEntity; the key types differ.
-        /// </summary>
-        public long SessionID { get; set; }
+        public int SessionID { get; set; }
 
         //this is the balance for the customer
         public decimal Balance { get; set; }

@@ -16,10 +16,7 @@ namespace Garrivo.Application.DAL.Entities.Entities
         public decimal? Tax1 { get; set; }
         public decimal? Tax2 { get; set; }
 
-        /// <summary>
-        /// OrderID is long while Order.Id is int from BaseEntity; the key types differ.
-        /// </summary>
-        public long OrderID { get; set; }
+        public int OrderID { get; set; }
         public decimal OriginalPrice { get; set; }
 
         public virtual ICollection<ItemsSet> ItemsSets { get; set; }

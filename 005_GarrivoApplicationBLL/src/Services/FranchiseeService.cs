@@ -192,11 +192,7 @@ namespace Garrivo.Application.BLL.Services
 
         public void DeleteFranchisee(int id)
         {
-
-            // The entity is loaded only to read its Id; an unknown id leaves entity null, and the
-            // Id read in the delete filter then fails.
-            var entity = _franchiseeRepository.GetById(id);
-            _franchiseeRepository.DeleteBy(x => x.Id == entity.Id);
+            _franchiseeRepository.DeleteBy(x => x.Id == id);
         }
     }
 }

@@ -100,9 +100,11 @@ namespace Garrivo.Application.BLL.Services
             user.LastName = model.LastName;
             user.UserType = model.UserType;
             user.Hidden = model.Hidden;
-            // Every update re-hashes model.Password. Sending the stored hash back as the password
-            // would hash it again.
-            user.Password = model.Password.ToHash();
+            // A password sent back as the stored hash (as the user list gives it) is kept as is.
+            if (model.Password != user.Password)
+            {
+                user.Password = model.Password.ToHash();
+            }
             user.FranchiseeID = model.FranchiseeID;
             user.EmailAddress = model.EmailAddress;
             user.Modified = DateTime.Now;

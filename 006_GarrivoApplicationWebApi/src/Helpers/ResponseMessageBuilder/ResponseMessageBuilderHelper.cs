@@ -9,7 +9,7 @@ namespace Garrivo.Application.WebApi.Helpers.ResponseMessageBuilder
 	{
 		public static HttpResponseMessage AddCsvAttachment(this HttpResponseMessage httpResponseMesssage, System.IO.Stream streamedData)
 		{
-			var httpResponseMessage = new HttpResponseMessage(HttpStatusCode.OK);
+			var httpResponseMessage = httpResponseMesssage;
 
 			var content = new StreamContent(streamedData);
 			httpResponseMessage.Content = content;
