@@ -43,13 +43,13 @@ namespace Garrivo.Application.WebApi
 		private void SetupMiddlewares(IAppBuilder app, IContainer autofacContainer)
 		{
 			//projects static files(all html, js and css)
-			var fileSystem = new FileServerOptions
+			var fileServerOptions = new FileServerOptions
 			{
 				RequestPath = Microsoft.Owin.PathString.Empty,
 				FileSystem = new PhysicalFileSystem(Constants.ClientFolder)
 			};
 
-			app.UseFileServer(fileSystem);
+			app.UseFileServer(fileServerOptions);
 
 			app.UseNLog();
 

@@ -9,8 +9,8 @@ namespace Garrivo.Server.Console
             try
             {
                 string baseAddress = "http://localhost:12345/";
-                Garrivo.Application.WebApi.Server startup = new Garrivo.Application.WebApi.Server(baseAddress);
-                startup.Start();
+                Garrivo.Application.WebApi.Server server = new Garrivo.Application.WebApi.Server(baseAddress);
+                server.Start();
                 System.Console.WriteLine($"Server {baseAddress} is running... {Environment.NewLine} Press any key to exit..");
             }
             catch (Exception ex)

@@ -12,18 +12,18 @@ namespace Garrivo.Application.BLL.Helpers
         where TEntity : class
         where TFilter : BaseFilter
     {
-        private readonly IFilterable<TEntity, TFilter> _queryProccessor;
+        private readonly IFilterable<TEntity, TFilter> _queryProcessor;
 
-        public EntityQueryFilterHelper(IFilterable<TEntity, TFilter> queryProccessor)
+        public EntityQueryFilterHelper(IFilterable<TEntity, TFilter> queryProcessor)
         {
-            _queryProccessor = queryProccessor;
+            _queryProcessor = queryProcessor;
         }
 
         public IQueryable<TEntity> FilterData(TFilter filter)
         {
-            var query = _queryProccessor.GetQueryableByFilter(filter);
+            var query = _queryProcessor.GetQueryableByFilter(filter);
 
-            var sortRule = _queryProccessor.GetSortRule(filter.SortBy, filter.IsAscending);
+            var sortRule = _queryProcessor.GetSortRule(filter.SortBy, filter.IsAscending);
 
             var result = query.Sort(sortRule, filter.IsAscending);
 
@@ -42,7 +42,7 @@ namespace Garrivo.Application.BLL.Helpers
         {
             // The count ignores sorting and paging, so it gives the total for a pager rather than
             // the page size.
-            var query = _queryProccessor.GetQueryableByFilter(filter);
+            var query = _queryProcessor.GetQueryableByFilter(filter);
 
             return query.Count();
         }

@@ -14,6 +14,6 @@ namespace Garrivo.Application.BLL.Interfaces
         /// <summary>
         /// Counts all matching messages, ignoring paging.
         /// </summary>
-        int GetUsersCount(SearchFilter filter);
+        int GetMessagesCount(SearchFilter filter);
     }
 }

@@ -21,8 +21,8 @@ namespace Garrivo.Application.BLL.Interfaces
         int GetFranchiseesCount(SearchFilter filter);
 
         IEnumerable<object> GetFranchiseeStatuses();
-        void UpdateFracnhisee(int id, FranchiseViewModel model);
-        void AddFracnhisee(FranchiseViewModel model);
+        void UpdateFranchisee(int id, FranchiseViewModel model);
+        void AddFranchisee(FranchiseViewModel model);
         void DeleteFranchisee(int id);
     }
 }

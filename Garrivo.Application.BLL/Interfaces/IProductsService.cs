@@ -14,7 +14,7 @@ namespace Garrivo.Application.BLL.Interfaces
         /// <summary>
         /// The flag and optional franchisee id limit which categories are returned.
         /// </summary>
-        IEnumerable<CategoryViewModel> GetCategories(bool all, int? frahcnhiseeId);
+        IEnumerable<CategoryViewModel> GetCategories(bool all, int? franchiseeId);
 
         IEnumerable<GroupViewModel> GetGroupsByCategory(int id);
 

@@ -20,7 +20,7 @@ namespace Garrivo.Application.BLL.Interfaces
         /// <summary>
         /// Detaches a vehicle from its franchisee as a separate operation from removing it.
         /// </summary>
-        void UnassugnVehicleFromFranchisee(int id);
+        void UnassignVehicleFromFranchisee(int id);
 
         void RemoveVehicle(int id);
     }

@@ -23,24 +23,24 @@ namespace Garrivo.Application.BLL.Services
 
         public IEnumerable<AdminMessageViewModel> GetAllMessage(SearchFilter filter)
         {
-            var usersQueryable = _filterHelper.FilterData(filter);
+            var messagesQueryable = _filterHelper.FilterData(filter);
 
             // ToList runs the query first; the mapping then happens in memory, because
             // MapToViewModel is a C# method that the query cannot translate to SQL.
-            var users = usersQueryable
+            var messages = messagesQueryable
                 .Include(x => x.Franchisee)
                 .ToList()
                 .Select(MapToViewModel)
                 .ToList();
 
-            return users;
+            return messages;
         }
 
         /// <summary>
         /// The count uses the same filter helper as GetAllMessage, so one filter gives both a page
         /// and its total.
         /// </summary>
-        public int GetUsersCount(SearchFilter filter)
+        public int GetMessagesCount(SearchFilter filter)
         {
             return _filterHelper.GetCount(filter);
         }

@@ -136,7 +136,7 @@ namespace Garrivo.Application.BLL.Services
         /// <summary>
         /// The model's Id is never copied, so the id argument alone chooses the row to update.
         /// </summary>
-        public void UpdateFracnhisee(int id, FranchiseViewModel model)
+        public void UpdateFranchisee(int id, FranchiseViewModel model)
         {
             var franchise = _franchiseeRepository.GetById(id);
 
@@ -182,12 +182,12 @@ namespace Garrivo.Application.BLL.Services
             return franchisee;
         }
 
-        public void AddFracnhisee(FranchiseViewModel model)
+        public void AddFranchisee(FranchiseViewModel model)
         {
             var franchise = new Franchisee();
-            // MapToEntity returns the same instance it was given, so newUser is the new franchise.
-            var newUser = MapToEntity(franchise, model);
-            _franchiseeRepository.Add(newUser);
+            // MapToEntity returns the same instance it was given, so newFranchisee is the new franchise.
+            var newFranchisee = MapToEntity(franchise, model);
+            _franchiseeRepository.Add(newFranchisee);
         }
 
         public void DeleteFranchisee(int id)

@@ -20,17 +20,17 @@ namespace Garrivo.Application.BLL.Services
     /// </summary>
     class ProductsService : IProductsService,ICategoriesMapper
     {
-        private readonly ICategoriesRepository _productsRepository;
+        private readonly ICategoriesRepository _categoriesRepository;
         private readonly IGroupRepository _groupRepository;
         private readonly IItemsRepository _itemsRepository;
         private readonly EntityQueryFilterHelper<Item,ProductsFilter> _filterHelper;
         public ProductsService(
-            ICategoriesRepository productsRepository, 
+            ICategoriesRepository categoriesRepository, 
             IGroupRepository groupRepository,
             IItemsRepository itemRepository)
         {
             _groupRepository = groupRepository;
-            _productsRepository = productsRepository;
+            _categoriesRepository = categoriesRepository;
             _itemsRepository = itemRepository;
             // The item filter helper is built over the items repository, so GetItems and GetCount
             // read from the same source.
@@ -38,7 +38,7 @@ namespace Garrivo.Application.BLL.Services
         }
         public IEnumerable<CategoryViewModel> GetCategories(bool all, int? franchiseeId)
         {
-            // With all set, categories come from GetAllRegardlessVisivility with no Include calls.
+            // With all set, categories come from GetAllRegardlessVisibility with no Include calls.
             // The mapper reads Franchisee and Groups, so those navigations must be loadable on
             // that path.
             if(all)
@@ -46,7 +46,7 @@ namespace Garrivo.Application.BLL.Services
                 // The first ToList ends the database query, because MapCategoryToViewModel cannot
                 // be translated to SQL. The franchisee filter below runs in memory on the mapped
                 // rows.
-                var allCategories = _productsRepository.GetAllRegardlessVisivility().ToList().Select(MapCategoryToViewModel).ToList();
+                var allCategories = _categoriesRepository.GetAllRegardlessVisibility().ToList().Select(MapCategoryToViewModel).ToList();
                 if(franchiseeId.HasValue)
                 {
                     // A null franchiseeId returns every category. A value keeps only rows whose
@@ -59,7 +59,7 @@ namespace Garrivo.Application.BLL.Services
             {
                 // Franchisee and Groups are loaded eagerly because the mapper reads both for every
                 // row.
-                var categories = _productsRepository.GetAll().Include(x => x.Franchisee).Include(x => x.Groups).ToList()
+                var categories = _categoriesRepository.GetAll().Include(x => x.Franchisee).Include(x => x.Groups).ToList()
                   .Select(MapCategoryToViewModel).ToList();
                 if (franchiseeId.HasValue)
                 {
@@ -216,17 +216,17 @@ namespace Garrivo.Application.BLL.Services
         public void AddCategory(CategoryViewModel model)
         {
             var category = MapToCategoryEntity(model);
-            _productsRepository.Add(category);
+            _categoriesRepository.Add(category);
         }
 
         public void DeleteCategory(int id)
         {
-            _productsRepository.DeleteBy(x => x.Id == id);
+            _categoriesRepository.DeleteBy(x => x.Id == id);
         }
 
         public void UpdateCategory(CategoryViewModel model)
         {
-            var entity = _productsRepository.FindBy(x => x.Id == model.Id).FirstOrDefault();
+            var entity = _categoriesRepository.FindBy(x => x.Id == model.Id).FirstOrDefault();
             if(entity != null)
             {
                 MapCategoryViewModelToEntity(model, entity);

@@ -103,7 +103,7 @@ namespace Garrivo.Application.BLL.Services
             entity.FranchiseeID = model.FranchiseeID;
             entity.Modified = DateTime.Now;
         }
-        public void UnassugnVehicleFromFranchisee(int id)
+        public void UnassignVehicleFromFranchisee(int id)
         {
             var entity = _vehicleRepository.GetById(id);
             // Only FranchiseeID is cleared. Assigned is left unchanged, and Update is not called,

@@ -10,7 +10,7 @@ namespace Garrivo.Application.DAL.Repositories
         /// <summary>
         /// Holds the id 1 but nothing in this class reads it.
         /// </summary>
-        private readonly int AdminFranhiseeId = 1;
+        private readonly int AdminFranchiseeId = 1;
 
         public CategoriesRepository(IGarrivoContext context)
             : base(context)
@@ -31,7 +31,7 @@ namespace Garrivo.Application.DAL.Repositories
         /// Reads AllEntities directly, bypassing any GetAll override, and applies only the deleted
         /// filter.
         /// </summary>
-        public IQueryable<Category> GetAllRegardlessVisivility()
+        public IQueryable<Category> GetAllRegardlessVisibility()
         {
             return AllEntities.Where(x => !x.Deleted);
         }

@@ -21,7 +21,7 @@ namespace Garrivo.Application.WebApi.Contollers
 			return new FilterViewModel<AdminMessageViewModel>
 			{
 				Items = _adminMessageService.GetAllMessage(filter),
-				Count = _adminMessageService.GetUsersCount(filter)
+				Count = _adminMessageService.GetMessagesCount(filter)
 			};
 		}
 	}

@@ -54,7 +54,7 @@ namespace Garrivo.Application.WebApi.Contollers
 		[Route("api/Franchisees/UpdateFranchisee/{id}")]
 		public void UpdateFranchisee([FromUri] int id, [FromBody] FranchiseViewModel model)
 		{
-			this._franchiseeService.UpdateFracnhisee(id, model);
+			this._franchiseeService.UpdateFranchisee(id, model);
 
 			_garriVoContext.SaveChanges();
 		}
@@ -63,7 +63,7 @@ namespace Garrivo.Application.WebApi.Contollers
 		[Route("api/Franchisees/AddFranchisee")]
 		public void AddFranchisee([FromBody] FranchiseViewModel model)
 		{
-			this._franchiseeService.AddFracnhisee(model);
+			this._franchiseeService.AddFranchisee(model);
 
 			_garriVoContext.SaveChanges();
 		}

@@ -54,9 +54,9 @@ namespace Garrivo.Application.WebApi.Contollers
 
 		[HttpDelete]
 		[Route("api/Users/UnassignVehicle")]
-		public void UnassignUserFromFranchisee([FromBody] int id)
+		public void UnassignVehicleFromFranchisee([FromBody] int id)
 		{
-			this._vehicleService.UnassugnVehicleFromFranchisee(id);
+			this._vehicleService.UnassignVehicleFromFranchisee(id);
 			_garriVoContext.SaveChanges();
 		}
 	}

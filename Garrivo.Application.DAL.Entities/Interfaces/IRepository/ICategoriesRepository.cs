@@ -7,7 +7,7 @@ namespace Garrivo.Application.DAL.Entities.Interfaces.IRepository {
     /// </summary>
     public interface ICategoriesRepository : IGenericRepository<Category> {
 
-        IQueryable<Category> GetAllRegardlessVisivility();
+        IQueryable<Category> GetAllRegardlessVisibility();
 
     }
 }
