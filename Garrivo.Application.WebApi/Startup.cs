@@ -1,7 +1,6 @@
 using System.Globalization;
 using System.Reflection;
 using System.Web.Http;
-using System.Web.Http.Dependencies;
 using Autofac;
 using Autofac.Integration.WebApi;
 using Garrivo.Application.Common;
@@ -79,7 +78,7 @@ namespace Garrivo.Application.WebApi
 
 			var dependencyResolver = new AutofacWebApiDependencyResolver(autofacContainer);
 
-			configuration.DependencyResolver = (IDependencyResolver) dependencyResolver;
+			configuration.DependencyResolver = dependencyResolver;
 			configuration.MapHttpAttributeRoutes();
 
 

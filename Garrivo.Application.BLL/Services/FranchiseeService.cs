@@ -105,15 +105,13 @@ namespace Garrivo.Application.BLL.Services
         {
             // Only the name and id are selected, so the query skips the other columns and all
             // navigations.
-            var fr = _franchiseeRepository.GetAll()
+            return _franchiseeRepository.GetAll()
               .Select(x => new
               {
                   title = x.LegalName,
                   id = x.Id,
               })
               .ToList();
-
-            return fr;
         }
 
         public FranchiseViewModel GetFranchise(int id)

@@ -11,15 +11,13 @@ namespace Garrivo.Application.Common.Extensions
     {
         public static string ToSqlDateFormat(this DateTime dateTime)
         {
-            string strDtm = dateTime.ToString("yyyy-MM-dd HH:mm:ss.fff");
-            return strDtm;
+            return dateTime.ToString("yyyy-MM-dd HH:mm:ss.fff");
         }
 
         public static string ToHash(this string password)
         {
-            var hashedPassword = FormsAuthentication.HashPasswordForStoringInConfigFile(password,
+            return FormsAuthentication.HashPasswordForStoringInConfigFile(password,
                    "sha1");
-            return hashedPassword;
         }
 
         public static IEnumerable<object> GetEnumStates(this Type enumType)
@@ -29,7 +27,6 @@ namespace Garrivo.Application.Common.Extensions
                     "Passed argument type is not System.Enum");
 
             var names = Enum.GetNames(enumType);
-            var info = Enum.GetValues(enumType);
 
             return names.Select(name => new
             {

@@ -21,9 +21,7 @@ namespace Garrivo.Application.DAL.Repositories
         {
             // The filter is ignored here, so every message is returned whatever search text is
             // passed.
-            var adminMessages = GetAll();
-
-            return adminMessages;
+            return GetAll();
         }
 
         public LambdaExpression GetSortRule(string sortBy, bool? isAsc = null)

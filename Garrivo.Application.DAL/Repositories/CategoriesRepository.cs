@@ -22,9 +22,7 @@ namespace Garrivo.Application.DAL.Repositories
         /// </summary>
         public override IQueryable<Category> GetAll()
         {
-            var results = base.GetAll();
-
-            return results.Where(x => !x.Deleted);
+            return base.GetAll().Where(x => !x.Deleted);
         }
 
         /// <summary>

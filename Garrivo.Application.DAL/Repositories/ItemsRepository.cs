@@ -56,9 +56,7 @@ namespace Garrivo.Application.DAL.Repositories
                     { "createdBy", x => x.Franchisee.LegalName }
                 };
 
-            var result = SortRuleProcessor<Item>.GetSortRule(sortBy, isAsc, dict);
-
-            return result;
+            return SortRuleProcessor<Item>.GetSortRule(sortBy, isAsc, dict);
         }
     }
 }

@@ -29,9 +29,7 @@ namespace Garrivo.Application.WebApi.Contollers
 			
 			var data = _usersRepository.GetAll().ToList();
 
-			var userExists = false;
-
-			userExists = data.Any(x => x.EmailAddress == username && x.Password == password.ToHash());
+			var userExists = data.Any(x => x.EmailAddress == username && x.Password == password.ToHash());
 
 			if (!userExists)
 			{
@@ -45,7 +43,7 @@ namespace Garrivo.Application.WebApi.Contollers
 
 			if (string.IsNullOrEmpty(value))
 			{
-				response.Cookies.Append(name, string.Empty, new CookieOptions { Expires = new System.DateTime?(default(System.DateTime)) });
+				response.Cookies.Append(name, string.Empty, new CookieOptions { Expires = default(System.DateTime) });
 				return;
 			}
 

@@ -7,10 +7,8 @@ namespace Garrivo.Application.WebApi.Helpers.ResponseMessageBuilder
 {
 	public static class ResponseMessageBuilderHelper
 	{
-		public static HttpResponseMessage AddCsvAttachment(this HttpResponseMessage httpResponseMesssage, System.IO.Stream streamedData)
+		public static HttpResponseMessage AddCsvAttachment(this HttpResponseMessage httpResponseMessage, System.IO.Stream streamedData)
 		{
-			var httpResponseMessage = httpResponseMesssage;
-
 			var content = new StreamContent(streamedData);
 			httpResponseMessage.Content = content;
 			httpResponseMessage.Content.Headers.ContentDisposition = new ContentDispositionHeaderValue("attachment");
